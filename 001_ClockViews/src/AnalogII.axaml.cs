@@ -1,0 +1,30 @@
+using System.CodeDom.Compiler;
+using Avalonia.Controls;
+using Avalonia.Interactivity;
+using Clock.Models;
+using Clock.ViewModels;
+
+namespace Clock.Views
+{
+    using Avalonia.Markup.Xaml;
+    public partial class AnalogII : UserControl
+    {
+        /// <summary>
+        /// XAML-created instances get a default ClockModel.
+        /// </summary>
+        public AnalogII() : this(new ClockModel(false, false, false, null)) { }
+
+        public AnalogII(ClockModel clockModel)
+        {
+            DataContext = new AnalogClockViewModel(clockModel);
+          
+            // Casts DataContext at unload, so replacing it with another type makes this throw.
+            Unloaded += (_, _) =>
+            {
+                ((AnalogClockViewModel)DataContext).Dispose();
+            };
+         
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,19 @@
+using uWidgets.Core.Interfaces;
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Markup.Xaml;
+using Clock.ViewModels;
+namespace Clock.Views.Settings;
+
+/// <summary>
+/// Interaction logic for AnalogClockSettings.axaml
+/// </summary>
+public partial class AnalogClockSettings : UserControl
+{
+    public AnalogClockSettings(IWidgetLayoutProvider widgetLayoutProvider)
+    {
+        // Each panel creates its own view model, the type the XAML's compiled bindings expect.
+        DataContext = new AnalogClockSettingsViewModel(widgetLayoutProvider);
+        InitializeComponent();
+    }
+}

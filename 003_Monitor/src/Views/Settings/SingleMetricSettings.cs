@@ -1,0 +1,16 @@
+using uWidgets.Core.Interfaces;
+using Monitor.ViewModels;
+using Avalonia.Controls;
+
+namespace Monitor.Views.Settings;
+
+public partial class SingleMetricSettings : UserControl
+{
+    public SingleMetricSettings(IWidgetLayoutProvider widgetLayoutProvider)
+    {
+        // Set before InitializeComponent so the ComboBox bindings find this view model when
+        // loading.
+        DataContext = new SingleMetricSettingsViewModel(widgetLayoutProvider);
+        InitializeComponent();
+    }
+}
