@@ -8,12 +8,8 @@ using Clock.Models;
 
 namespace Clock.Views.Controls;
 
-public class AnalogWorldSingle : UserControl
+public partial class AnalogWorldSingle : UserControl
 {
-    [GeneratedCode("Avalonia.Generators.NameGenerator.InitializeComponentCodeGenerator",
-        "11.1.3.0")]
-    internal Canvas Numbers;
-
     public AnalogWorldSingle() : this(new ClockModel(false, false, false, null))
     {
     }
@@ -26,20 +22,5 @@ public class AnalogWorldSingle : UserControl
             ((AnalogClockViewModel)DataContext).Dispose();
         };
         InitializeComponent();
-    }
-
-    [GeneratedCode("Avalonia.Generators.NameGenerator.InitializeComponentCodeGenerator",
-        "11.1.3.0")]
-    [ExcludeFromCodeCoverage]
-    public void InitializeComponent(bool loadXaml = true)
-    {
-        if (loadXaml)
-        {
-
-            AvaloniaXamlLoader.Load(this);
-        }
-
-        var nameScoped = this.FindNameScope();
-        Numbers = nameScoped?.Find<Canvas>("Numbers");
     }
 }

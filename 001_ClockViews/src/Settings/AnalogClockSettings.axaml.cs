@@ -10,6 +10,9 @@ namespace Clock.Views.Settings;
 /// </summary>
 public partial class AnalogClockSettings : UserControl
 {
+    // Avalonia 11.3's XAML compiler needs a public parameterless constructor; the start uses the other.
+    public AnalogClockSettings() => InitializeComponent();
+
     public AnalogClockSettings(IWidgetLayoutProvider widgetLayoutProvider)
     {
         // Each panel creates its own view model, the type the XAML's compiled bindings expect.

@@ -6,6 +6,9 @@ namespace Clock.Views.Settings;
 
 public partial class WorldClockSettings : UserControl
 {
+	// Avalonia 11.3's XAML compiler needs a public parameterless constructor; the start uses the other.
+	public WorldClockSettings() => InitializeComponent();
+
 	public WorldClockSettings(IWidgetLayoutProvider widgetLayoutProvider)
 	{
 		// Each page gets its own view model, set before the XAML loads.

@@ -1,0 +1,60 @@
+using System;
+using System.IO;
+using System.Linq;
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Headless;
+using Avalonia.Headless.XUnit;
+using Avalonia.Threading;
+using Avalonia.VisualTree;
+using Clock.Models;
+using uWidgets;
+using uWidgets.Views;
+using Xunit;
+
+[assembly: AvaloniaTestApplication(typeof(uWidgets.Tests.Start))]
+
+namespace uWidgets.Tests;
+
+public class Start
+{
+    public static AppBuilder BuildAvaloniaApp() => AppBuilder.Configure<App>().UseHeadless(new AvaloniaHeadlessPlatformOptions());
+
+    /// <summary>
+    /// Starts the program on a new layout file, a copy of the default one, and returns the window of the widget kind asked.
+    /// </summary>
+    public static WidgetWindow Open(string kind, out string layoutPath)
+    {
+        layoutPath = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".json");
+        return App.OpenWidgets(layoutPath).First(window => window.Title == kind);
+    }
+
+    /// <summary>
+    /// The view model of the settings panel that the widget's context menu opens.
+    /// </summary>
+    public static T Settings<T>(WidgetWindow window) => (T)((Control)window.OpenSettings().Content!).DataContext!;
+
+    /// <summary>
+    /// The controls of a type that the view shows, once its layout has run.
+    /// </summary>
+    public static T[] Find<T>(Visual view) where T : Visual
+    {
+        Dispatcher.UIThread.RunJobs();
+        return view.GetVisualDescendants().OfType<T>().Where(control => control.IsEffectivelyVisible).ToArray();
+    }
+
+    public static string[] Texts(Visual view) => Find<TextBlock>(view).Select(text => text.Text ?? "").ToArray();
+
+    [AvaloniaFact]
+    public void ASavedSettingIsWrittenToTheLayoutAndReadByANewStart()
+    {
+        var window = Open("AnalogI", out var layoutPath);
+
+        window.Save(new ClockModel(ShowDate: true, TimeZone: "Asia/Tokyo"));
+
+        Assert.Contains("\"timeZone\": \"Asia/Tokyo\"", File.ReadAllText(layoutPath));
+        var restarted = App.OpenWidgets(layoutPath);
+        Assert.Equal(new[] { "AnalogI", "AnalogII", "AnalogIII", "AnalogWorldSingle", "WorldClock" }, restarted.Select(w => w.Title));
+        Assert.Equal(new ClockModel(ShowDate: true, TimeZone: "Asia/Tokyo"), restarted[0].Get<ClockModel>());
+    }
+}

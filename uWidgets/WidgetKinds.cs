@@ -1,0 +1,34 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Avalonia.Controls;
+using Avalonia.Controls.Primitives;
+using Clock.Models;
+using Clock.Views;
+using Clock.Views.Controls;
+using Clock.Views.Settings;
+using uWidgets.Core.Interfaces;
+
+namespace uWidgets;
+
+/// <summary>
+/// How the start builds each kind of widget of the layout file: its view and its settings panel.
+/// </summary>
+public static class WidgetKinds
+{
+    public static readonly Dictionary<string, (Func<IWidgetLayoutProvider, Control> View, Func<IWidgetLayoutProvider, Control> Settings)> Table = new()
+    {
+        ["AnalogI"] = (p => new AnalogI(p.Get<ClockModel>()), p => new AnalogClockSettings(p)),
+        ["AnalogII"] = (p => new AnalogII(p.Get<ClockModel>()), p => new AnalogClockSettings(p)),
+        ["AnalogIII"] = (p => new AnalogIII(p.Get<ClockModel>()), p => new AnalogClockSettings(p)),
+        ["AnalogWorldSingle"] = (p => new AnalogWorldSingle(p.Get<ClockModel>()), p => new DigitalClockSettings(p)),
+        ["WorldClock"] = (p => WorldClock(p.Get<WorldClockModel>()), p => new WorldClockSettings(p)),
+    };
+
+    private static UniformGrid WorldClock(WorldClockModel model)
+    {
+        var grid = new UniformGrid { Rows = 1 };
+        grid.Children.AddRange(model.TimeZones.Select(timeZone => new AnalogWorldSingle(new ClockModel(TimeZone: timeZone))));
+        return grid;
+    }
+}
