@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Headless;
@@ -43,6 +44,16 @@ public class Start
         return view.GetVisualDescendants().OfType<T>().Where(control => control.IsEffectivelyVisible).ToArray();
     }
 
+    public static void WaitFor(Func<bool> condition)
+    {
+        for (var deadline = DateTime.UtcNow.AddSeconds(10); !condition() && DateTime.UtcNow < deadline;)
+        {
+            Dispatcher.UIThread.MainLoop(new CancellationTokenSource(20).Token);
+        }
+
+        Assert.True(condition());
+    }
+
     public static string[] Texts(Visual view) => Find<TextBlock>(view).Select(text => text.Text ?? "").ToArray();
 
     [AvaloniaFact]
@@ -54,7 +65,7 @@ public class Start
 
         Assert.Contains("\"timeZone\": \"Asia/Tokyo\"", File.ReadAllText(layoutPath));
         var restarted = App.OpenWidgets(layoutPath);
-        Assert.Equal(new[] { "AnalogI", "AnalogII", "AnalogIII", "AnalogWorldSingle", "WorldClock" }, restarted.Select(w => w.Title));
+        Assert.Equal(WidgetKinds.Table.Keys, restarted.Select(w => w.Title));
         Assert.Equal(new ClockModel(ShowDate: true, TimeZone: "Asia/Tokyo"), restarted[0].Get<ClockModel>());
     }
 }

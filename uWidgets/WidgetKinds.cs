@@ -8,6 +8,11 @@ using Clock.Views;
 using Clock.Views.Controls;
 using Clock.Views.Settings;
 using uWidgets.Core.Interfaces;
+using Weather.Models;
+using Weather.ViewModels;
+using Weather.Views;
+using Weather.Views.Controls;
+using Weather.Views.Settings;
 
 namespace uWidgets;
 
@@ -23,6 +28,11 @@ public static class WidgetKinds
         ["AnalogIII"] = (p => new AnalogIII(p.Get<ClockModel>()), p => new AnalogClockSettings(p)),
         ["AnalogWorldSingle"] = (p => new AnalogWorldSingle(p.Get<ClockModel>()), p => new DigitalClockSettings(p)),
         ["WorldClock"] = (p => WorldClock(p.Get<WorldClockModel>()), p => new WorldClockSettings(p)),
+        ["ForecastLarge"] = (p => new ForecastLarge(new ForecastViewModel(p.Get<ForecastModel>())), p => new ForecastSettings(p)),
+        ["ForecastSmall"] = (p => new ForecastSmall(new ForecastViewModel(p.Get<ForecastModel>())), p => new ForecastSettings(p)),
+        ["ForecastTiny"] = (p => new ForecastTiny(new ForecastViewModel(p.Get<ForecastModel>())), p => new ForecastSettings(p)),
+        ["ForecastWide"] = (p => new ForecastWide(new ForecastViewModel(p.Get<ForecastModel>())), p => new ForecastSettings(p)),
+        ["UVIndex"] = (p => new UVIndex(p.Get<ForecastModel>()), p => new ForecastSettings(p)),
     };
 
     private static UniformGrid WorldClock(WorldClockModel model)

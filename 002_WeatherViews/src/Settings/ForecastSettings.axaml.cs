@@ -16,6 +16,9 @@ public partial class ForecastSettings : UserControl
 {
     private readonly OpenMeteoWeatherProvider provider;
 
+    // Avalonia 11.3's XAML compiler needs a public parameterless constructor; the start uses the other.
+    public ForecastSettings() => InitializeComponent();
+
     public ForecastSettings(IWidgetLayoutProvider widgetLayoutProvider)
     {
         provider = new OpenMeteoWeatherProvider();

@@ -13,7 +13,7 @@ using static uWidgets.Tests.Start;
 
 namespace uWidgets.Tests;
 
-public class Clock
+public class ClockTests
 {
     private static readonly TimeZoneInfo Tokyo = TimeZoneInfo.FindSystemTimeZoneById("Asia/Tokyo");
 
