@@ -7,6 +7,9 @@ using Clock.Models;
 using Clock.Views;
 using Clock.Views.Controls;
 using Clock.Views.Settings;
+using Monitor.Models;
+using Monitor.Views;
+using Monitor.Views.Settings;
 using uWidgets.Core.Interfaces;
 using Weather.Models;
 using Weather.ViewModels;
@@ -33,6 +36,7 @@ public static class WidgetKinds
         ["ForecastTiny"] = (p => new ForecastTiny(new ForecastViewModel(p.Get<ForecastModel>())), p => new ForecastSettings(p)),
         ["ForecastWide"] = (p => new ForecastWide(new ForecastViewModel(p.Get<ForecastModel>())), p => new ForecastSettings(p)),
         ["UVIndex"] = (p => new UVIndex(p.Get<ForecastModel>()), p => new ForecastSettings(p)),
+        ["SingleMetric"] = (p => new SingleMetric(p.Get<SingleMetricModel>()), p => new SingleMetricSettings(p)),
     };
 
     private static UniformGrid WorldClock(WorldClockModel model)

@@ -26,6 +26,7 @@ public partial class SingleMetric : UserControl
     {
         SizeChanged -= OnSizeChanged;
         Unloaded -= OnUnloaded;
+        ((SingleMetricViewModel)DataContext!).Dispose();
     }
 
     private void OnSizeChanged(object? sender, SizeChangedEventArgs e)
