@@ -14,6 +14,8 @@ using uWidgets.Views;
 using Xunit;
 
 [assembly: AvaloniaTestApplication(typeof(uWidgets.Tests.Start))]
+// The tests pump the one UI thread while they wait, so that another test must not run inside them.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace uWidgets.Tests;
 
