@@ -76,7 +76,7 @@ public class ForecastViewModel : ObservableObject
     }
 
     /// <summary>
-    /// Today's highest UV index on a gauge from 0 to 11.
+    /// Today's highest UV index on a gauge from 0 to 11, with the icon of a clear sky.
     /// </summary>
     public MetricViewModel? UvIndex => forecast == null ? null : new MetricViewModel(
         21 * (1 - Math.Min(forecast.Daily.UvIndexMax[0], 11) / 11),
@@ -84,7 +84,7 @@ public class ForecastViewModel : ObservableObject
         $"{Math.Round(forecast.Daily.UvIndexMax[0])}",
         "0",
         "11",
-        StreamGeometry.Parse(WeatherConditions.Sun));
+        WeatherConditions.Icon(0));
 
     private static string? Degrees(double? temperature) => temperature == null ? null : $"{(int)Math.Round(temperature.Value)}°";
 

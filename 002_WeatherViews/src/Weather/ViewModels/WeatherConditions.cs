@@ -12,11 +12,11 @@ public static class WeatherConditions
     private const string Rain = Cloud + " M7,17h2v5h-2Z M11,17h2v5h-2Z M15,17h2v5h-2Z";
     private const string Snow = Cloud + " M7,17h2v2h-2Z M11,19h2v2h-2Z M15,17h2v2h-2Z M9,21h2v2h-2Z M13,21h2v2h-2Z";
 
-    public const string Sun = "M12,7a5,5 0 1 1 0,10a5,5 0 1 1 0,-10Z M11,1h2v4h-2Z M11,19h2v4h-2Z M1,11h4v2h-4Z M19,11h4v2h-4Z";
+    private const string Sun = "M12,7a5,5 0 1 1 0,10a5,5 0 1 1 0,-10Z M11,1h2v4h-2Z M11,19h2v4h-2Z M1,11h4v2h-4Z M19,11h4v2h-4Z";
 
-    // Each group holds the codes up to its first number.
-    private static readonly (int LastCode, string Text, string Icon)[] Groups =
-    [
+    // Each group holds the codes up to its first number; its icon is parsed once, and shared by all that show it.
+    private static readonly (int LastCode, string Text, StreamGeometry Icon)[] Groups = new (int, string, string)[]
+    {
         (0, "Clear", Sun),
         (3, "Cloudy", Cloud),
         (48, "Fog", "M3,7h18v2h-18Z M3,11h18v2h-18Z M3,15h18v2h-18Z"),
@@ -26,9 +26,9 @@ public static class WeatherConditions
         (82, "Showers", Rain),
         (86, "Snow showers", Snow),
         (99, "Thunderstorm", "M13,1L4,14h7l-2,9l11,-13h-7l2,-9Z"),
-    ];
+    }.Select(group => (group.Item1, group.Item2, StreamGeometry.Parse(group.Item3))).ToArray();
 
     public static string Text(int code) => Groups.First(group => code <= group.LastCode).Text;
 
-    public static StreamGeometry Icon(int code) => StreamGeometry.Parse(Groups.First(group => code <= group.LastCode).Icon);
+    public static StreamGeometry Icon(int code) => Groups.First(group => code <= group.LastCode).Icon;
 }
