@@ -1,12 +1,9 @@
-using System.CodeDom.Compiler;
 using Avalonia.Controls;
-using Avalonia.Interactivity;
 using Clock.Models;
 using Clock.ViewModels;
 
 namespace Clock.Views
 {
-    using Avalonia.Markup.Xaml;
     public partial class AnalogII : UserControl
     {
         /// <summary>

@@ -1,7 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using Avalonia.Controls;
 using Avalonia.Interactivity;
-using Avalonia.Markup.Xaml;
 using Monitor.Models;
 using Monitor.ViewModels;
 

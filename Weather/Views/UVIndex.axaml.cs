@@ -1,5 +1,4 @@
 using Avalonia.Controls;
-using Avalonia.Input;
 using Weather.Models;
 using Weather.ViewModels;
 

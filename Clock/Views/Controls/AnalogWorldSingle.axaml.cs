@@ -1,8 +1,4 @@
 using Avalonia.Controls;
-using Avalonia.Interactivity;
-using Avalonia.Markup.Xaml;
-using System.CodeDom.Compiler;
-using System.Diagnostics.CodeAnalysis;
 using Clock.ViewModels;
 using Clock.Models;
 

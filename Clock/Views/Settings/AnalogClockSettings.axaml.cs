@@ -1,7 +1,5 @@
 using uWidgets.Core.Interfaces;
-using Avalonia;
 using Avalonia.Controls;
-using Avalonia.Markup.Xaml;
 using Clock.ViewModels;
 namespace Clock.Views.Settings;
 

@@ -1,6 +1,5 @@
 using Avalonia.Controls;
 using Clock.ViewModels;
-using uWidgets.Core;
 using uWidgets.Core.Interfaces;
 
 namespace Clock.Views.Settings

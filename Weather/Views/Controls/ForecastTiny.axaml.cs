@@ -1,5 +1,4 @@
 using Avalonia.Controls;
-using Avalonia.Layout;
 using Weather.ViewModels;
 
 namespace Weather.Views.Controls;

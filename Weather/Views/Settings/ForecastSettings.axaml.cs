@@ -1,11 +1,9 @@
-using System;
 using System.Collections.Generic;
 using System.Threading;
 using System.Threading.Tasks;
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 using uWidgets.Core.Interfaces;
-using Weather.Models;
 using Weather.Models.Geocoding;
 using Weather.Services;
 using Weather.ViewModels;
