@@ -9,7 +9,7 @@ namespace Clock.Views
         /// <summary>
         /// XAML-created instances get a default ClockModel.
         /// </summary>
-        public AnalogII() : this(new ClockModel(false, false, false, null)) { }
+        public AnalogII() : this(new ClockModel()) { }
 
         public AnalogII(ClockModel clockModel)
         {

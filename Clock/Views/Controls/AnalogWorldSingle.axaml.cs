@@ -6,7 +6,7 @@ namespace Clock.Views.Controls;
 
 public partial class AnalogWorldSingle : UserControl
 {
-    public AnalogWorldSingle() : this(new ClockModel(false, false, false, null))
+    public AnalogWorldSingle() : this(new ClockModel())
     {
     }
 

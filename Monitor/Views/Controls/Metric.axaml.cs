@@ -6,5 +6,5 @@ public partial class Metric : Viewbox {
 	/// <summary>
 	/// Loads the markup above; without it the gauge shows no ring or icon.
 	/// </summary>
-	public Metric() => InitializeComponent(true);
+	public Metric() => InitializeComponent();
 }
