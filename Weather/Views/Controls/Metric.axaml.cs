@@ -22,10 +22,10 @@ public partial class Metric : UserControl
 
     private void OnSizeChanged(object? sender, SizeChangedEventArgs e)
     {
-        double s = Math.Min(DesiredSize.Width, DesiredSize.Height);
+        double side = Math.Min(DesiredSize.Width, DesiredSize.Height);
         // Margin is a tenth of the smaller side from 150 up, so 200 gives 20; anything smaller
         // gets 6.
-        double p = s >= 150 ? s * 0.1 : 6;
-        Margin = new(p, p);
+        double margin = side >= 150 ? side * 0.1 : 6;
+        Margin = new(margin, margin);
     }
 }
